@@ -1,0 +1,32 @@
+namespace MultipleNotifications.Properties {
+    public class Settings : global::System.Configuration.ApplicationSettingsBase {
+        private static object m_SyncObject = new object();
+        private static Settings m_Value;
+
+        public static Settings Value
+        {
+            get
+            {
+                // The outer check avoids taking the lock once the instance exists.
+                if ((m_Value == null))
+                {
+                    System.Threading.Monitor.Enter(m_SyncObject);
+                    try
+                    {
+                        // Checked again under the lock so two threads racing past the first check
+                        // create only one instance.
+                        if ((m_Value == null))
+                        {
+                            m_Value = new Settings();
+                        }
+                    }
+                    finally
+                    {
+                        System.Threading.Monitor.Exit(m_SyncObject);
+                    }
+                }
+                return m_Value;
+            }
+        }
+    }
+}
