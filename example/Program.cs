@@ -50,8 +50,9 @@ namespace FormHost
                             Console.WriteLine(form.Merge() ? "merge went ahead" : "merge cancelled");
                             break;
                         case "errors":
-                            Console.WriteLine(form.Errors.Count + " errors");
-                            foreach (FormError error in form.Errors)
+                            System.Collections.Generic.IList<FormError> errors = form.Errors;
+                            Console.WriteLine(errors.Count + " errors");
+                            foreach (FormError error in errors)
                             {
                                 Console.WriteLine(error.Site.Name + ": " + error.Message);
                             }

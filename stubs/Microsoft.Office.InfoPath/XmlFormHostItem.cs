@@ -87,7 +87,7 @@ namespace Microsoft.Office.InfoPath
 
         public XPathNavigator CreateNavigator()
         {
-            return template.Document.CreateNavigator();
+            return MainDataSource.CreateNavigator();
         }
 
         public void NotifyHost(string message)
