@@ -47,7 +47,7 @@ namespace FormHost
                             Console.WriteLine(form.Save(argument) ? "saved " + argument : "save cancelled");
                             break;
                         case "merge":
-                            Console.WriteLine(form.Merge() ? "merge went ahead" : "merge cancelled");
+                            Console.WriteLine(form.Merge(argument) ? "merge went ahead" : "merge cancelled");
                             break;
                         case "errors":
                             System.Collections.Generic.IList<FormError> errors = form.Errors;
@@ -62,7 +62,7 @@ namespace FormHost
                             Console.WriteLine(template.Document.OuterXml);
                             break;
                         default:
-                            Console.WriteLine("commands: set XPATH VALUE, click CONTROL, sign, save FILE, merge, errors, show");
+                            Console.WriteLine("commands: set XPATH VALUE, click CONTROL, sign, save FILE, merge FILE, errors, show");
                             break;
                     }
                 }

@@ -174,8 +174,13 @@ public class FormTests
     }
 
     [Fact]
-    public void Table15_2_MergeGoesAhead()
+    public void Table15_2_MergeGoesAheadAndMergesTheData()
     {
-        Assert.True(Forms.Open("008_Table152Properties").Merge());
+        XmlFormHostItem form = Forms.Open("008_Table152Properties");
+        string file = Path.GetTempFileName();
+        File.WriteAllText(file, "<my:myFields xmlns:my=\"urn:Table15-2:myFields\"><my:field1>merged</my:field1></my:myFields>");
+        Assert.True(form.Merge(file));
+        Assert.Equal("merged", Forms.Get(form, "/my:myFields/my:field1[2]"));
+        File.Delete(file);
     }
 }

@@ -85,6 +85,8 @@ namespace Table15_2 {
         }
         
         public void FormEvents_Merge(object sender, MergeEventArgs e) {
+            // The default merge is performed here, since handling Merge replaces it.
+            e.PerformMergeOperation();
             // Leaving Cancel false lets every merge go ahead with no checks.
             e.CancelableArgs.Cancel = false;
         }

@@ -143,6 +143,19 @@ namespace Microsoft.Office.InfoPath
 
     public sealed class MergeEventArgs : EventArgs
     {
+        readonly Action merge;
+
+        internal MergeEventArgs(Action merge)
+        {
+            this.merge = merge;
+        }
+
         public CancelEventArgs CancelableArgs { get; } = new CancelEventArgs(false);
+
+        /// <summary>Merges the form being merged into the main document.</summary>
+        public void PerformMergeOperation()
+        {
+            merge();
+        }
     }
 }

@@ -138,10 +138,21 @@ namespace Microsoft.Office.InfoPath
             return !e.CancelableArgs.Cancel;
         }
 
-        /// <summary>Raises Merge; returns whether the merge goes ahead.</summary>
-        public bool Merge()
+        /// <summary>
+        /// Raises Merge for the form in that file, whose fields the merge appends to the main
+        /// document element; returns whether the merge goes ahead.
+        /// </summary>
+        public bool Merge(string fileName)
         {
-            MergeEventArgs e = new MergeEventArgs();
+            MergeEventArgs e = new MergeEventArgs(() =>
+            {
+                XmlDocument merged = new XmlDocument();
+                merged.Load(fileName);
+                foreach (XmlNode field in merged.DocumentElement.ChildNodes)
+                {
+                    template.Document.DocumentElement.AppendChild(template.Document.ImportNode(field, true));
+                }
+            });
             eventManager.FormEvents.OnMerge(this, e);
             return !e.CancelableArgs.Cancel;
         }
