@@ -19,7 +19,7 @@ namespace HostClassLibrary
         public bool IsValidEstimate(XPathNavigator node, out string errorMessage)
         {
             // Default value.
-            bool bNoniseConfirmed = true;
+            bool bIsValidEstimate = true;
 
             errorMessage = null;
             double dEstimate = 0.0;
@@ -38,13 +38,13 @@ namespace HostClassLibrary
                     if (dEstimate <= 0.0)
                     {
                         errorMessage = "The estimate must be greater than 0";
-                        bNoniseConfirmed = false;
+                        bIsValidEstimate = false;
                     }
                     else if (dEstimate > 10000.0)
                     {
                         // Exactly 10000 is accepted; only larger values fail.
                         errorMessage = "The estimate is too high. Ensure that the estimate is correct.";
-                        bNoniseConfirmed = false;
+                        bIsValidEstimate = false;
                     }
                 }
                 catch(FormatException )
@@ -53,7 +53,7 @@ namespace HostClassLibrary
                 }
             }
 
-            return bNoniseConfirmed;
+            return bIsValidEstimate;
         }
     }
 }
