@@ -65,14 +65,14 @@ namespace AutoInsurance
                     hostUtilities = Host as IHostUtilities;
                     if (hostUtilities != null)
                     {
-                        XPathNavigator xpnPremium = sender as XPathNavigator;
+                        XPathNavigator xpnEstimate = sender as XPathNavigator;
                         // The host decides whether the estimate is valid and supplies the message
                         // shown on the field when it is not.
-                        if (!hostUtilities.IsValidEstimate(xpnPremium, out errorMessage))
+                        if (!hostUtilities.IsValidEstimate(xpnEstimate, out errorMessage))
                         {
                             // Passing false marks the error as not modal, so it is attached to the
                             // estimate field rather than shown as a dialog.
-                            e.ReportError(xpnPremium, false, errorMessage);
+                            e.ReportError(xpnEstimate, false, errorMessage);
                         }
                     }
                 }
